@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class PopupManager : MonoBehaviour {
+
+	public GameObject popUp;
+	public GameObject containBox;
+
+	private UISprite _sprite;
+
+	void Awake(){
+	}
+
+	public void PopupOpen(){
+		containBox.SetActive (true);
+		//Fade in
+		Holoville.HOTween.HOTween.To(this._sprite, 0.2f, new Holoville.HOTween.TweenParms().Prop ("color",new Color(1, 1, 1 ,1f)));
+		//ScaleUp
+		iTween.ScaleTo(popUp, iTween.Hash("x",1f, "y",1f, "z",1f, "time", 0.2f ,"easetype", iTween.EaseType.easeInElastic));
+	}
+
+	public void PopupClose () {
+		//fade out
+		Holoville.HOTween.HOTween.To(this._sprite, 0.2f, new Holoville.HOTween.TweenParms().Prop ("color",new Color(0, 0, 0 ,0f)));
+		//scaleDown
+		iTween.ScaleTo(popUp, iTween.Hash("x",0f, "y",0f, "z",0f, "time", 0.01f, "easetype", iTween.EaseType.linear));
+		containBox.SetActive (false);
+	}
+}
