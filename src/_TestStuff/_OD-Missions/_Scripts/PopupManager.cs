@@ -8,6 +8,7 @@ public class PopupManager : MonoBehaviour {
 	private UISprite _sprite;
 
 	void Awake(){
+		_sprite = containBox.GetComponent <UISprite>();
 	}
 
 	public void PopupOpen(){
