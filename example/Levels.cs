@@ -24,7 +24,7 @@ public static class Levels {
 			camera.AddComponent<AudioSource>().isPlaying = true;
 			GameObject overlord = new GameObject("Overlord");
 			overlord.AddComponent<AudioSource>();
-			overlord.AddComponent<GameScript>().EndSound = new AudioClip { name = "end" };
+			overlord.AddComponent<GameScript>().EndSound = new AudioClip();
 		};
 	}
 }

@@ -21,12 +21,6 @@ namespace UnityEngine {
 		public static bool operator != (Object a, Object b) {
 			return !(a == b);
 		}
-		public override bool Equals (object o) {
-			return base.Equals(o);
-		}
-		public override int GetHashCode () {
-			return base.GetHashCode();
-		}
 
 		public static void DestroyObject (Object o) {
 			if (o is GameObject g) {
@@ -62,7 +56,7 @@ namespace UnityEngine {
 			return (T)components.FirstOrDefault(c => c is T && c);
 		}
 		public T AddComponent<T> () where T : Component, new() {
-			T c = new T { name = name, gameObject = this };
+			T c = new T { gameObject = this };
 			components.Add(c);
 			if (c is MonoBehaviour b) {
 				Engine.fresh.Add(b);
