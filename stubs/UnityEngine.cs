@@ -46,9 +46,6 @@ namespace UnityEngine {
 			transform = AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
-		public GameObject gameObject {
-			get { return this; }
-		}
 		public void SetActive (bool value) {
 			activeSelf = value;
 		}

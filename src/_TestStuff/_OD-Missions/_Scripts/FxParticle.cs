@@ -9,7 +9,7 @@ public class FxParticle : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//Fx Animation
-		iTween.ScaleTo(fxEffect.gameObject,iTween.Hash("x",1f,"y",1f,"z",1f,"time",3f));
+		iTween.ScaleTo(fxEffect,iTween.Hash("x",1f,"y",1f,"z",1f,"time",3f));
 		iTween.ScaleTo(endPopup,iTween.Hash("x",1f,"y",1f,"z",1f,"time",0.4f,"easetype",iTween.EaseType.easeOutBack));
 	}
 	
