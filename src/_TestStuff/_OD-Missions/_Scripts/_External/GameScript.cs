@@ -119,7 +119,7 @@ public class GameScript : MonoBehaviour {
 
 	void DoLocalization() {
 		string lang = Application.systemLanguage.ToString();
-		string shareEN = "en";
+		string langCode = "en";
 		m_MainManager.strScore = "SCORE";
 		m_MainManager.strBestScore = "BEST SCORE: ";
 
@@ -136,7 +136,7 @@ public class GameScript : MonoBehaviour {
 		m_MainManager.strShare = "I got [POINT] points in Princess Fish! [LINK]";
 
 		if(lang == "Japanese"){
-			shareEN = "ja";
+			langCode = "ja";
 			lblInfoText.text = string.Empty;
 			imgInfo1.spriteName = "frame1_japanese";
 			m_MainManager.strScore = "SCORE";
@@ -146,7 +146,7 @@ public class GameScript : MonoBehaviour {
 			m_MainManager.strShare = "プリンセスフィッシュで[POINT]ポイントを獲得しました！ [LINK]";
 		}
 		else if(lang == "Turkish"){
-			shareEN = "tr";
+			langCode = "tr";
 			lblInfoText.text = "Ekrana dokunarak prenses balığı hareket ettirin ve altınları toplayın. Yoldaki engellere dikkat edin!";
 			lblInfoText.fontSize = 25;
 			m_MainManager.strScore = "SKOR";
@@ -165,10 +165,10 @@ public class GameScript : MonoBehaviour {
 		imgTitle.spriteName = "menu_" + lang;
 		UISprite imgStart = GameObject.Find ("btn_start").GetComponent<UISprite>();
 		imgStart.spriteName = "start_" + lang;
-		UISprite btnMores = GameObject.Find ("btn_more").GetComponent<UISprite>();
-		btnMores.spriteName = "moregames_" + shareEN;
-		UISprite btnNoaDs = GameObject.Find ("btn_noads").GetComponent<UISprite>();
-		btnNoaDs.spriteName = "noads_" + shareEN;
+		UISprite btnMore = GameObject.Find ("btn_more").GetComponent<UISprite>();
+		btnMore.spriteName = "moregames_" + langCode;
+		UISprite btnNoAds = GameObject.Find ("btn_noads").GetComponent<UISprite>();
+		btnNoAds.spriteName = "noads_" + langCode;
 		UISprite imgCover = GameObject.Find ("restore_cover").GetComponent<UISprite>();
 		imgCover.spriteName = "restore_" + lang;
 		//Settings
