@@ -100,6 +100,8 @@ namespace UnityEngine {
 	}
 
 	public struct Color {
+		public static readonly Color white = new Color(1, 1, 1, 1);
+		public static readonly Color clear = new Color(0, 0, 0, 0);
 		public float r, g, b, a;
 
 		public Color (float r, float g, float b, float a) {

@@ -13,7 +13,7 @@ public class ButtonPause : MonoBehaviour {
 
 	public void PopupOpen(){
 		this.popUp.SetActive (true);
-		Holoville.HOTween.HOTween.To(this._sprite, 0.2f, new Holoville.HOTween.TweenParms().Prop ("color",new Color(1, 1, 1 ,1f)));
+		Holoville.HOTween.HOTween.To(this._sprite, 0.2f, new Holoville.HOTween.TweenParms().Prop ("color",Color.white));
 		
 		Invoke("TimeStop",0.2f);
 	}
@@ -24,6 +24,6 @@ public class ButtonPause : MonoBehaviour {
 	public void PopupClose () {
 		Time.timeScale = 1;
 		popUp.SetActive(false);
-		Holoville.HOTween.HOTween.To(this._sprite, 0.2f, new Holoville.HOTween.TweenParms().Prop ("color",new Color(0, 0, 0 ,0f)));
+		Holoville.HOTween.HOTween.To(this._sprite, 0.2f, new Holoville.HOTween.TweenParms().Prop ("color",Color.clear));
 	}
 }
