@@ -34,33 +34,33 @@ public class ProgressManager : MonoBehaviour {
 
 		// progress bar move
 		if (greenbarValue == 0 || greenbarValue <= 0.01) {
-			Holoville.HOTween.HOTween.To(greenbarTimer, 1.2f, new Holoville.HOTween.TweenParms().Prop("value", 1).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(greenbarTimer, 1.2f, new TweenParms().Prop("value", 1).Ease(EaseType.EaseInOutCubic));
 		} else if (greenbarValue == 1) {
-			Holoville.HOTween.HOTween.To(greenbarTimer, 1.2f, new Holoville.HOTween.TweenParms().Prop("value", 0.01).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(greenbarTimer, 1.2f, new TweenParms().Prop("value", 0.01).Ease(EaseType.EaseInOutCubic));
 		}
 
 		if (yellowbarValue == 0 || yellowbarValue <= 0.01) {
-			Holoville.HOTween.HOTween.To(yellowbarTimer, 1.5f, new Holoville.HOTween.TweenParms().Prop("value", 1).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(yellowbarTimer, 1.5f, new TweenParms().Prop("value", 1).Ease(EaseType.EaseInOutCubic));
 		} else if (yellowbarValue == 1) {
-			Holoville.HOTween.HOTween.To(yellowbarTimer, 1.5f, new Holoville.HOTween.TweenParms().Prop("value", 0.01).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(yellowbarTimer, 1.5f, new TweenParms().Prop("value", 0.01).Ease(EaseType.EaseInOutCubic));
 		}
 
 		if (redbarValue == 0 || redbarValue <= 0.01) {
-			Holoville.HOTween.HOTween.To(redbarTimer, 1.7f, new Holoville.HOTween.TweenParms().Prop("value", 1).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(redbarTimer, 1.7f, new TweenParms().Prop("value", 1).Ease(EaseType.EaseInOutCubic));
 		} else if (redbarValue == 1) {
-			Holoville.HOTween.HOTween.To(redbarTimer, 1.7f, new Holoville.HOTween.TweenParms().Prop("value", 0.01).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(redbarTimer, 1.7f, new TweenParms().Prop("value", 0.01).Ease(EaseType.EaseInOutCubic));
 		}
 
 		if (orangebarValue == 0 || orangebarValue <= 0.01) {
-			Holoville.HOTween.HOTween.To(orangebarTimer, 1.3f, new Holoville.HOTween.TweenParms().Prop("value", 1).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(orangebarTimer, 1.3f, new TweenParms().Prop("value", 1).Ease(EaseType.EaseInOutCubic));
 		} else if (orangebarValue == 1) {
-			Holoville.HOTween.HOTween.To(orangebarTimer, 1.3f, new Holoville.HOTween.TweenParms().Prop("value", 0.01).Ease(Holoville.HOTween.EaseType.EaseInOutCubic));
+			HOTween.To(orangebarTimer, 1.3f, new TweenParms().Prop("value", 0.01).Ease(EaseType.EaseInOutCubic));
 		}
 		//Page loading
 		if (loadingbarValue == 0 || loadingbarValue <= 0.01) {
-			Holoville.HOTween.HOTween.To(loadingbarTimer, 3f, new Holoville.HOTween.TweenParms().Prop("value", 1));
+			HOTween.To(loadingbarTimer, 3f, new TweenParms().Prop("value", 1));
 		} else if (loadingbarValue == 1) {
-			Holoville.HOTween.HOTween.To(loadingbarTimer, 3f, new Holoville.HOTween.TweenParms().Prop("value", 0.01));
+			HOTween.To(loadingbarTimer, 3f, new TweenParms().Prop("value", 0.01));
 		}
 	}
 }
